@@ -392,8 +392,8 @@ namespace W3CHtmlValidationV1
         /// The timestamp stays at DateTime.MinValue because no constructor argument sets it.
         /// </summary>
         public ControlException() { }
-        public ControlException(string message, DateTime time) : base(message) { errorTimeStamp = DateTime.Now; }
-        public ControlException(string message, DateTime time, Exception inner) : base(message, inner) { errorTimeStamp = DateTime.Now; }
+        public ControlException(string message, DateTime time) : base(message) { errorTimeStamp = time; }
+        public ControlException(string message, DateTime time, Exception inner) : base(message, inner) { errorTimeStamp = time; }
         /// <summary>
         /// The [Serializable] attribute needs this constructor to rebuild the exception. The base
         /// constructor restores the message and inner exception.
@@ -404,11 +404,28 @@ namespace W3CHtmlValidationV1
 
     public class ReadXML
     {
-        public static void UseXmlReader(string sURL) { }
+        /// <summary>
+        /// Writes the name of each element and the value of each text node at sURL, one a line in
+        /// document order.
+        /// </summary>
+        public static void UseXmlReader(string sURL)
+        {
+            using (XmlReader reader = XmlReader.Create(sURL))
+            {
+                while (reader.Read())
+                {
+                    if (reader.NodeType == XmlNodeType.Element)
+                        Console.WriteLine(reader.Name);
+                    else if (reader.NodeType == XmlNodeType.Text)
+                        Console.WriteLine(reader.Value);
+                }
+            }
+        }
 
         public static XmlDocument GetXMLDocument(string sURL)
         {
             XmlDocument XMLdoc = new XmlDocument();
+            XMLdoc.Load(sURL);
             return XMLdoc;
         }
     }
